@@ -71,7 +71,7 @@ namespace LaptopBuddyScanner_Console
                     eventLog.Source    =sSource;
                     eventLog.WriteEntry
                         (string.Format(Localization.ServiceInstallerErrorMessage,
-                        ex.Message,EventLogEntryType.Error));
+                        ex.Message),EventLogEntryType.Error);
                 }
                 catch (Exception)
                 {
