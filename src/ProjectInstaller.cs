@@ -77,6 +77,11 @@ namespace LaptopBuddyScanner_Console
                 {
                 }
 			}
+			finally
+			{
+				// cleanup
+				sc.Dispose();
+			}
 		}
         
 		/// <summary>

@@ -75,6 +75,11 @@ namespace LaptopBuddyScanner_Console
                 // abort the worker thread
                 if (thread != null && thread.IsAlive)
                 {
+                    // A paused worker is resumed first, as the abort only reaches a running thread.
+                    if ((thread.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+                    {
+                        thread.Resume();
+                    }
                     // Abort raises ThreadAbortException inside the worker, not here, so the
                     // catches below see only failures of the call itself.
                     thread.Abort();
